@@ -1,0 +1,17 @@
+using System;
+using System.Web;
+using System.Web.UI;
+
+namespace SysaLin
+{
+    public partial class products2 : System.Web.UI.Page
+    {
+        /// <summary>
+        /// This page has no load logic.
+        /// </summary>
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+        }
+    }
+}

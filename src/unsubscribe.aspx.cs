@@ -1,0 +1,33 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using SysaLin.cz.velnetraWEB.ws;
+
+namespace SysaLin
+{
+    public class upsl_naplno : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+        }
+    }
+
+    public class unreg : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+        }
+
+        public bool unsetAdvertisement(string jmeno)
+        {
+            VelnetraRegistrationWEB searcher = new VelnetraRegistrationWEB();
+            int res = searcher.SetCanAdvertise(jmeno, false);
+            return res == 1;
+        }
+    }
+
+}
