@@ -140,7 +140,37 @@ namespace SysaLin
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            string userName = (string)Session["UserName"];
+            bool signedIn = userName != null && CheckCredentials(userName, (string)Session["UserClassID"]);
+            loginForm.Visible = !signedIn;
+            accountForm.Visible = signedIn;
 
+            string channel;
+            int accountType;
+            bool hasFreePeriod;
+            DateTime revertAccountAfter;
+            if (signedIn && GetUserInfo(userName, out channel, out accountType, out hasFreePeriod, out revertAccountAfter))
+            {
+                LiteralUserName.Text = HttpUtility.HtmlEncode(userName);
+                LiteralChannel.Text = HttpUtility.HtmlEncode(channel);
+                LiteralAccountType.Text = accountType.ToString();
+                LiteralFreePeriod.Text = hasFreePeriod ? "ano" : "ne";
+                LiteralRevertAccountAfter.Text = revertAccountAfter == DateTime.MinValue ? "" : revertAccountAfter.ToString("d. M. yyyy");
+            }
+        }
+
+        protected void LoginButton_Click(object sender, EventArgs e)
+        {
+            bool isLogOn;
+            CheckLogin(jmeno.Value, heslo.Value, out isLogOn);
+            if (isLogOn)
+                Response.Redirect("./nastaveni.aspx?from=login");
+        }
+
+        protected void ChangePasswordButton_Click(object sender, EventArgs e)
+        {
+            string err = ChangePassword((string)Session["UserName"], hesloold.Value, heslonove.Value);
+            LiteralChangePassword.Text = err == "" ? ChangePasswordErrorCodes[1] : err;
         }
     }
 }

@@ -18,8 +18,11 @@ namespace SysaLin
 
     public class unreg : System.Web.UI.Page
     {
+        protected Literal LiteralResult;
+
         protected void Page_Load(object sender, EventArgs e)
         {
+            LiteralResult.Text = unsetAdvertisement(Request["jmeno"]) ? "Odhlášení proběhlo" : "Odhlášení se nezdařilo";
         }
 
         public bool unsetAdvertisement(string jmeno)
