@@ -31,12 +31,16 @@ namespace SysaLin
             System.Net.WebRequest wrGetURL = System.Net.WebRequest.Create(url);
             System.IO.Stream objStream = wrGetURL.GetResponse().GetResponseStream();
             System.IO.StreamReader objReader = new System.IO.StreamReader(objStream);
-            return objReader.ReadToEnd();
+            string reply = objReader.ReadToEnd();
+            objReader.Close();
+            return reply;
         }
+
+        protected Literal LiteralReply;
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            
+            LiteralReply.Text = HttpUtility.HtmlEncode(GetReply(Request["uq"], Request["r"]));
         }
     }
 }

@@ -91,6 +91,7 @@ namespace SysaLin
             System.IO.Stream dStream = req.GetResponse().GetResponseStream();
             System.IO.StreamReader sr = new System.IO.StreamReader(dStream);
             string result = sr.ReadToEnd();
+            sr.Close();
 
             try
             {

@@ -10,9 +10,13 @@ namespace SysaLin
 {
     public partial class CPPStatus : System.Web.UI.Page
     {
+        protected Literal LiteralJmeno;
+        protected Literal LiteralErr;
+
         protected void Page_Load(object sender, EventArgs e)
         {
-
+            LiteralJmeno.Text = HttpUtility.HtmlEncode(Request.Form["jmeno"]);
+            LiteralErr.Text = HttpUtility.HtmlEncode(Request.Form["err"]);
         }
     }
 }

@@ -264,7 +264,7 @@ namespace SysaLin
                     secondTitle = String.Format("<span class=\"popis\">Skladba:</span> <a href=\"velnetra:track:{0}\">{1}</a>", TrackClassID, TrackTitle);
                     thirdTitle = String.Format("<span class=\"popis\">"+defText4+":</span>  <a href=\"velnetra:participant:{0}\">{1}</a>", ArtistClassID, ArtistTitle);
                     desc = String.Format("<span class=\"popis\">Album:</span>  <a href=\"velnetra:album:{0}\">{1}</a>", AlbumClassID, AlbumTitle);
-                    headOutput.Append(String.Format("<meta property=\"og:title\" content=\"{0}\" />", AlbumTitle)); 
+                    headOutput.Append(String.Format("<meta property=\"og:title\" content=\"{0}\" />", TrackTitle)); 
                     headOutput.Append(String.Format("<meta property=\"og:type\" content=\"music.song\" />"));
                     headOutput.Append(String.Format("<meta property=\"og:image\" content=\"{0}\" />", Image));
                     headOutput.Append(String.Format("<meta property=\"og:url\" content=\"http://portal.example/LandingPage.aspx?link=velnetra:track:{0}\" />", TrackClassID));
@@ -277,7 +277,7 @@ namespace SysaLin
                     imgTitle = AlbumTitle;
                     secondTitle = String.Format("<span class=\"popis\">Album:</span> <a href=\"velnetra:album:{0}\">{1}</a>", AlbumClassID, AlbumTitle);
                     thirdTitle = String.Format("<span class=\"popis\">"+defText4+":</span> <a href=\"velnetra:participant:{0}\">{1}</a>", ArtistClassID, ArtistTitle);
-                    headOutput.Append(String.Format("<meta property=\"og:title\" content=\"{0}\" />", TrackTitle));
+                    headOutput.Append(String.Format("<meta property=\"og:title\" content=\"{0}\" />", AlbumTitle));
                     headOutput.Append(String.Format("<meta property=\"og:type\" content=\"music.album\" />"));
                     headOutput.Append(String.Format("<meta property=\"og:image\" content=\"{0}\" />", Image));
                     headOutput.Append(String.Format("<meta property=\"music:musician\" content=\"http://portal.example/LandingPage.aspx?link=velnetra:participant:{0}\" />", ArtistClassID));
@@ -315,6 +315,10 @@ namespace SysaLin
 
             
             LiteralHead.Text = headOutput.ToString();
+
+            string sdileniText;
+            (channel == "orangesk" ? sdileniTextySK : sdileniTextyCZ).TryGetValue(Type, out sdileniText);
+            LabelNadpis.Text = sdileniText;
 
             switch (channel)
             {
@@ -366,6 +370,7 @@ namespace SysaLin
             System.IO.Stream objStream = wrGetURL.GetResponse().GetResponseStream();
             System.IO.StreamReader objReader = new System.IO.StreamReader(objStream);
             string rep= objReader.ReadToEnd();
+            objReader.Close();
 
             string[] items = rep.Split('|');
             

@@ -134,6 +134,7 @@ namespace SysaLin
             switch (channel)
             {
                 case "velnetra":
+                case "evsavia":
                     LabelContent.Text = "";
 
                     LabelNadpis.Text = sdileniText;
@@ -160,6 +161,7 @@ namespace SysaLin
             Stream dStream = req.GetResponse().GetResponseStream();
             StreamReader sr = new StreamReader(dStream);
             string result = sr.ReadToEnd();
+            sr.Close();
 
             string[] res = result.Split('|');
             Type = res[0];

@@ -1,0 +1,9 @@
+<%@ Page Language="C#" %>
+<script runat="server">
+    // Stand-in for data.portal.example/LandingData.aspx (App_Code/BackEnd.cs).
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        Response.Write(string.Join("|", BackEnd.LandingData(Request["link"])));
+        Response.End();
+    }
+</script>
