@@ -6,13 +6,18 @@ set -e
 cd "$(dirname "$0")"
 top=$PWD
 dotnet build src/SysaLin.csproj -nologo -v q
-mkdir -p run/logs run/tmp /inetpub/wwwroot/player.musicservice.example/logs
+# The site runs in run/: the code's C:\ paths (C:/… under Mono) are relative paths, so its logs
+# go to run/C:/…; srv.aspx writes its log without a try, so that folder must exist.
+mkdir -p run/logs run/tmp "run/C:/inetpub/wwwroot/player.musicservice.example/logs"
 export MONO_IOMAP=all
 pids=()
 stop() { kill "${pids[@]}" 2>/dev/null; wait; }
 trap stop EXIT
 trap exit INT TERM
-(cd src && exec fastcgi-mono-server4 --applications=/:. --socket=tcp:127.0.0.1:9000 --logfile="$top/run/logs/site.log") &
+mcs -nologo -out:run/servers.exe -r:System.Data -r:Mono.Data.Sqlite stubs/servers/*.cs
+mono run/servers.exe run/mail src/App_Data/schema.sql stubs/servers/data.sql &
+pids+=($!)
+(cd run && exec fastcgi-mono-server4 --applications=/:../src --socket=tcp:127.0.0.1:9000 --logfile="$top/run/logs/site.log") &
 pids+=($!)
 (cd stubs/site && exec fastcgi-mono-server4 --applications=/:. --socket=tcp:127.0.0.1:9001 --logfile="$top/run/logs/stubs.log") &
 pids+=($!)
