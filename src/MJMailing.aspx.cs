@@ -14,7 +14,12 @@ namespace SysaLin
 
         protected void Page_Load(object sender, EventArgs e)
         {
-
+            if (Request.HttpMethod != "POST")
+                return;
+            string htmlText = Request.Form["htmlText"];
+            if (!string.IsNullOrEmpty(htmlText))
+                htmlText = Encoding.UTF8.GetString(Convert.FromBase64String(htmlText));
+            SendMail(Request.Form["subject"], Request.Form["mailTo"], Request.Form["plainText"], htmlText);
         }
 
         public void SendMail(string subject, string mailTo, string pText, string hText)

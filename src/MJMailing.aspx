@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="SysaLin.MJMailing" %><asp:Literal ID="Literal1" runat="server" />

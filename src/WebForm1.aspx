@@ -1,0 +1,9 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="SysaLin.WebForm1" %>
+<!DOCTYPE html>
+<html>
+<body>
+    <form id="form1" runat="server">
+        <asp:Literal ID="Literal1" runat="server" />
+    </form>
+</body>
+</html>
