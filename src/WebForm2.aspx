@@ -1,0 +1,1 @@
+<%@ Page Language="C#" MasterPageFile="~/Site2.Master" AutoEventWireup="true" Inherits="SysaLin.WebForm2" %>

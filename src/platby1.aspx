@@ -1,0 +1,1 @@
+<%@ Page Language="C#" MasterPageFile="~/Site1.Master" AutoEventWireup="true" Inherits="SysaLin.platby1" %>
