@@ -5,7 +5,7 @@ cd "$(dirname "$0")"
 mkdir -p run
 ./start.sh > run/start.log 2>&1 &
 pid=$!
-trap 'kill $pid 2>/dev/null; wait $pid' EXIT
+trap 'kill $pid 2>/dev/null; wait $pid || true' EXIT
 for i in $(seq 120); do
     curl -s -o /dev/null http://127.0.0.1:8080/default.aspx && curl -s -o /dev/null http://127.0.0.1:8081/ && break
     kill -0 $pid 2>/dev/null || { cat run/start.log; exit 1; }
