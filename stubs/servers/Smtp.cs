@@ -4,7 +4,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
@@ -22,21 +21,7 @@ public class Smtp
         Directory.CreateDirectory(folder);
     }
 
-    public void Listen(int port)
-    {
-        TcpListener listener = new TcpListener(IPAddress.Loopback, port);
-        listener.Start();
-        new Thread(() =>
-        {
-            while (true)
-            {
-                TcpClient client = listener.AcceptTcpClient();
-                new Thread(() => Serve(client)) { IsBackground = true }.Start();
-            }
-        }) { IsBackground = true }.Start();
-    }
-
-    void Serve(TcpClient client)
+    public void Serve(TcpClient client)
     {
         using (client)
         using (StreamReader reader = new StreamReader(client.GetStream(), Encoding.UTF8))

@@ -47,20 +47,6 @@ public class Tds
             cmd.ExecuteNonQuery();
     }
 
-    public void Listen(int port)
-    {
-        TcpListener listener = new TcpListener(IPAddress.Loopback, port);
-        listener.Start();
-        new Thread(() =>
-        {
-            while (true)
-            {
-                TcpClient client = listener.AcceptTcpClient();
-                new Thread(() => Serve(client)) { IsBackground = true }.Start();
-            }
-        }) { IsBackground = true }.Start();
-    }
-
     // SQL Browser: any instance query is answered with this server's TCP port.
     public static void ListenBrowser(int udpPort, int tcpPort)
     {
@@ -83,7 +69,7 @@ public class Tds
         }) { IsBackground = true }.Start();
     }
 
-    void Serve(TcpClient client)
+    public void Serve(TcpClient client)
     {
         using (client)
         using (NetworkStream stream = client.GetStream())
