@@ -35,7 +35,7 @@ public static class BackEnd
             switch (id == null ? "" : parts[1])
             {
                 case "track":
-                    XElement track = tracks.FirstOrDefault(t => A(t, "ClassID") == id);
+                    XElement track = StubData.Track(id);
                     if (track != null)
                         return Fields("track", track, track.Parent, track.Parent, null, null, track.Parent, null);
                     break;
