@@ -15,6 +15,19 @@ pids=()
 stop() { kill "${pids[@]}" 2>/dev/null; wait; }
 trap stop EXIT
 trap exit INT TERM
+# The Windows domain login of MJLandingPage's Trusted_Connection: a Kerberos realm of our own
+# (conf/krb5.conf, conf/kdc.conf) with its database and the site's ticket in run/krb5/.
+export KRB5_CONFIG=$top/conf/krb5.conf KRB5_KDC_PROFILE=$top/conf/kdc.conf KRB5CCNAME=FILE:$top/run/krb5/ticket
+rm -rf run/krb5 && mkdir run/krb5
+kdb5_util create -s -P sysalin-master > run/logs/krb5.log
+kadmin.local >> run/logs/krb5.log 2>&1 <<'END'
+addprinc -randkey sysalin
+addprinc -randkey MSSQLSvc/localhost:sqlexpress
+ktadd -k run/krb5/site.keytab sysalin
+END
+krb5kdc -n &
+pids+=($!)
+until kinit -k -t run/krb5/site.keytab sysalin 2>/dev/null; do sleep 0.2; done
 mcs -nologo -out:run/servers.exe -r:System.Data -r:Mono.Data.Sqlite stubs/servers/*.cs
 mono run/servers.exe run/mail src/App_Data/schema.sql stubs/servers/data.sql &
 pids+=($!)

@@ -91,5 +91,14 @@ namespace SysaLin.Tests
             Assert.Contains(">Sdílení playlistu</span>", page);
             Assert.DoesNotContain("contentLanding", await site.Text("LandingPage.aspx?term=nic"));
         }
+
+        [Fact]
+        public async Task OlderLandingTermIsLookedUpWithTheWindowsLogin()
+        {
+            string page = await site.Text("MJLandingPage.aspx?term=sezony");
+            Assert.Contains("<span id=\"LabelNadpis\">Sdílení alba</span>", page);
+            Assert.Contains("<h3>Sez&#243;ny</h3> <p>Mig 21</p>", page);
+            Assert.Contains("<span id=\"LabelNadpis\"></span>", await site.Text("MJLandingPage.aspx?term=nic"));
+        }
     }
 }
