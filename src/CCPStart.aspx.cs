@@ -68,7 +68,8 @@ namespace SysaLin
                 return; 
             }
 
-            if (secret == "")
+            // Only the shared secret of the setting CCPStartSecret stands in for the password.
+            if (secret == "" || secret != System.Configuration.ConfigurationManager.AppSettings["CCPStartSecret"])
             {
                 if (String.IsNullOrEmpty(heslo))
                 {
@@ -86,12 +87,12 @@ namespace SysaLin
                 }
             }
 
-            string URLPref = string.Format("http://backend.portal.example/CCPStart.aspx?u={0}&v={1}", jmeno, v);
+            string URLPref = string.Format("http://backend.portal.example/CCPStart.aspx?u={0}&v={1}", HttpUtility.UrlEncode(jmeno), HttpUtility.UrlEncode(v));
             System.Net.WebRequest req = System.Net.WebRequest.Create(URLPref);
-            System.IO.Stream dStream = req.GetResponse().GetResponseStream();
-            System.IO.StreamReader sr = new System.IO.StreamReader(dStream);
-            string result = sr.ReadToEnd();
-            sr.Close();
+            string result;
+            using (System.Net.WebResponse resp = req.GetResponse())
+            using (System.IO.StreamReader sr = new System.IO.StreamReader(resp.GetResponseStream()))
+                result = sr.ReadToEnd();
 
             try
             {
@@ -176,7 +177,7 @@ namespace SysaLin
             }
             else
             {
-                ReturnError(res[1], jmeno, heslo, v);
+                ReturnError(res.Length > 1 ? res[1] : result, jmeno, heslo, v);
             }
         }
     }

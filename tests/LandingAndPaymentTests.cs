@@ -103,7 +103,8 @@ namespace SysaLin.Tests
         [InlineData("", "jana123", "", "Jméno nesmí být prázdné")]
         [InlineData("jana", "", "", "Heslo nesmí být prázdné")]
         [InlineData("jana", "wrong", "", "Nesprávné jméno nebo heslo")]
-        [InlineData("nikdo", "", "s", "Neznámý uživatel")]
+        [InlineData("jana", "", "s", "Heslo nesmí být prázdné")]
+        [InlineData("nikdo", "", "sysalin-ccpstart", "Neznámý uživatel")]
         public async Task CardPaymentStartRefusesWithAReason(string name, string password, string secret, string error)
         {
             string page = await StartPayment(new Dictionary<string, string> { ["u"] = name, ["heslo"] = password, ["v"] = "naplno", ["secret"] = secret });
