@@ -29,11 +29,9 @@ namespace SysaLin
             string url = string.Format("http://data.portal.example/CCPLanding.aspx?uq={0}&r={1}", uq, r);
 
             System.Net.WebRequest wrGetURL = System.Net.WebRequest.Create(url);
-            System.IO.Stream objStream = wrGetURL.GetResponse().GetResponseStream();
-            System.IO.StreamReader objReader = new System.IO.StreamReader(objStream);
-            string reply = objReader.ReadToEnd();
-            objReader.Close();
-            return reply;
+            using (System.Net.WebResponse objResponse = wrGetURL.GetResponse())
+            using (System.IO.StreamReader objReader = new System.IO.StreamReader(objResponse.GetResponseStream()))
+                return objReader.ReadToEnd();
         }
 
         protected Literal LiteralReply;

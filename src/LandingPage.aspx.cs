@@ -34,7 +34,8 @@ namespace SysaLin
         {
            string outputResult = "";
 
-            if (File.Exists(ConfigurationManager.AppSettings.Get("RootPath") + "\\actionSite\\" + action + ".txt"))
+            // An action is a file name in actionSite: a name with a path in it is none.
+            if (action.IndexOfAny(new[] { '/', '\\' }) < 0 && File.Exists(ConfigurationManager.AppSettings.Get("RootPath") + "\\actionSite\\" + action + ".txt"))
             {
                 //existuje action!
 
@@ -177,7 +178,8 @@ namespace SysaLin
 
             
 
-            if (!string.IsNullOrEmpty(link))
+            // Only a velnetra: link is offered; another scheme counts as no link.
+            if (!string.IsNullOrEmpty(link) && link.StartsWith("velnetra:", StringComparison.OrdinalIgnoreCase))
             {
                 ProcessLink(link);
 
@@ -270,7 +272,7 @@ namespace SysaLin
                     headOutput.Append(String.Format("<meta property=\"og:url\" content=\"http://portal.example/LandingPage.aspx?link=velnetra:track:{0}\" />", TrackClassID));
                     headOutput.Append(String.Format("<meta property=\"og:audio\" content=\"http://portal.example/LandingPage.aspx?link=velnetra:track:{0}&play=true\" />", TrackClassID));
                     headOutput.Append(String.Format("<meta property=\"music:musician\" content=\"http://portal.example/LandingPage.aspx?link=velnetra:participant:{0}\" />", ArtistClassID));
-                    headOutput.Append(String.Format("<meta property=\"music:album\" content=\"http://portal.example/LandingPage.aspx?link=velnetra:participant:{0}\" />", AlbumClassID));
+                    headOutput.Append(String.Format("<meta property=\"music:album\" content=\"http://portal.example/LandingPage.aspx?link=velnetra:product:{0}\" />", AlbumClassID));
                     
                     break;
                 case "product":
@@ -328,7 +330,7 @@ namespace SysaLin
                     if (desc != "") linklin="<BR/>"+desc;
 
                     LiteralArtistSk.Text = "  <div class=\"sample\">" +
-                            "  <a href=\"" + link + "\"><img src=\"" +
+                            "  <a href=\"" + HttpUtility.HtmlEncode(link) + "\"><img src=\"" +
                                 Image + "\" alt=\"" + imgTitle + "\" height=\"132\" width=\"132\"></a> " +
                             "<div class=\"te\">" +
                             "<span style=\"font-weight:bold;\">" + thirdTitle + "</span> " +
@@ -336,12 +338,12 @@ namespace SysaLin
                             "</div>" +
                             "</div>" +
                             "<ul>" +
-                            "<li>Ak už máte aplikáciu VelneTra nainštalovanú na svojom PC, pokračujte <a href=\"" + link + "\">kliknutím sem</a>.</li>" +
+                            "<li>Ak už máte aplikáciu VelneTra nainštalovanú na svojom PC, pokračujte <a href=\"" + HttpUtility.HtmlEncode(link) + "\">kliknutím sem</a>.</li>" +
                             "<li>V opačnom prípade si aplikáciu Velnetra môžete zadarmo nainštalovať z <a href=\"http://www.partnerportal.example/app/download\">tejto adresy</a>.</li>" +
                             "</ul>";
                     break;
                 default:
-                    LiteralArtist.Text = " <a href=\"" + link + "\"><img src=\"" +
+                    LiteralArtist.Text = " <a href=\"" + HttpUtility.HtmlEncode(link) + "\"><img src=\"" +
                                 Image + "\" alt=\"" + imgTitle + "\" height=\"240\" width=\"240\"></a>";
                     
                     string linklin2 = "";
@@ -354,7 +356,7 @@ namespace SysaLin
 
      "<div class=\"landingpagelinks\">  " +
      "Abyste tento link mohli otevřít, potřebujete aplikaci VelneTra.<br/> "+
-     "<div style=\"float:left; padding:5px 10px 0px 0px;\"><p style=\"padding:0px; margin:0px;\"><a href=\"" + link + "\" class=\"btn-blue\">Mám VelneTra</a></p></div>  " +
+     "<div style=\"float:left; padding:5px 10px 0px 0px;\"><p style=\"padding:0px; margin:0px;\"><a href=\"" + HttpUtility.HtmlEncode(link) + "\" class=\"btn-blue\">Mám VelneTra</a></p></div>  " +
      "<div style=\"float:left; padding:5px 10px 0px 0px;\"><p style=\"padding:0px; margin:0px;\"><a href=\"" + reglink + "\" class=\"btn-blue\">Chci VelneTra</a></p></div> " +
      "</div>";
 
@@ -367,12 +369,15 @@ namespace SysaLin
             string url = "http://data.portal.example/LandingData.aspx?link=" + HttpUtility.UrlEncode(link);
 
             System.Net.WebRequest wrGetURL = System.Net.WebRequest.Create(url);
-            System.IO.Stream objStream = wrGetURL.GetResponse().GetResponseStream();
-            System.IO.StreamReader objReader = new System.IO.StreamReader(objStream);
-            string rep= objReader.ReadToEnd();
-            objReader.Close();
+            string rep;
+            using (System.Net.WebResponse objResponse = wrGetURL.GetResponse())
+            using (System.IO.StreamReader objReader = new System.IO.StreamReader(objResponse.GetResponseStream()))
+                rep = objReader.ReadToEnd();
 
             string[] items = rep.Split('|');
+            // An answer without the 13 fields (an empty or error text) counts as an unknown link.
+            if (items.Length < 13)
+                items = Enumerable.Repeat("", 13).ToArray();
             
             Type = items[0];
             TrackTitle = items[1].Replace("~#~", ", ");

@@ -47,6 +47,9 @@ namespace SysaLin
             if (!String.IsNullOrEmpty(link))
             {
                 link = Server.UrlDecode(link);
+                // Only a velnetra: link is offered; another scheme counts as no link.
+                if (!link.StartsWith("velnetra:", StringComparison.OrdinalIgnoreCase))
+                    link = "";
             }
 
             string downloadMJurl = "http://www.portal.example/portal/product.html";
@@ -158,12 +161,15 @@ namespace SysaLin
         {
             string URLPref = "http://backend.portal.example/LandingData.aspx?link=" + HttpUtility.UrlEncode(link);
             WebRequest req = WebRequest.Create(URLPref);
-            Stream dStream = req.GetResponse().GetResponseStream();
-            StreamReader sr = new StreamReader(dStream);
-            string result = sr.ReadToEnd();
-            sr.Close();
+            string result;
+            using (WebResponse resp = req.GetResponse())
+            using (StreamReader sr = new StreamReader(resp.GetResponseStream()))
+                result = sr.ReadToEnd();
 
             string[] res = result.Split('|');
+            // An answer without the 4 fields (an empty or error text) counts as an unknown link.
+            if (res.Length < 4)
+                res = new[] { "", "", "", "" };
             Type = res[0];
             Title = res[1].Replace("~#~", ", ");
             Artist = res[2].Replace("~#~", ", ");

@@ -45,6 +45,16 @@ namespace SysaLin.Tests
             Assert.Contains("<div id=\"ctl00_mainContent_contentAction\"><h1>Vánoce s VelneTra</h1>", page);
             Assert.Contains("<a href=\"./registrace.aspx?t=naplno\">", page);
             Assert.Contains("<div id=\"ctl00_mainContent_contentAction\"></div>", await site.Text("LandingPage.aspx?action=nic"));
+            Assert.Contains("<div id=\"ctl00_mainContent_contentAction\"></div>", await site.Text("LandingPage.aspx?action=x/../vanoce"));
+        }
+
+        [Fact]
+        public async Task LandingPagesOfferOnlyAVelnetraLinkEncoded()
+        {
+            var site = new Site();
+            Assert.DoesNotContain("contentLanding", await site.Text("LandingPage.aspx?link=https://www.portal.example/"));
+            Assert.Contains("<a href=\"velnetra:user:a&amp;b\" class=\"btn-blue\">", await site.Text("LandingPage.aspx?link=velnetra:user:a%26b"));
+            Assert.DoesNotContain("href=\"https://www.portal.example/\"", await site.Text("MJLandingPage.aspx?link=https%3a%2f%2fwww.portal.example%2f"));
         }
 
         [Fact]
