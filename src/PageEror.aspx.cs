@@ -16,7 +16,7 @@ namespace SysaLin
             string err = "Pri spracovavani doslo k chybe"; 
             string title = "Chyba";
 
-            if (!string.IsNullOrEmpty( Request.Form["err"])) err = Request.Form["err"];
+            if (!string.IsNullOrEmpty( Request.Form["err"])) err = HttpUtility.HtmlEncode(Request.Form["err"]);
             if (!string.IsNullOrEmpty(Request.Form["errType"]))
             {
                 string errType = Request.Form["errType"];

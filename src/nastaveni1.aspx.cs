@@ -70,7 +70,14 @@ namespace SysaLin
             XmlDocument doc = new XmlDocument();
             // With no resolver set, external entities and DTDs in the service XML are not fetched.
             doc.XmlResolver = null;
-            doc.LoadXml(xml);
+            try
+            {
+                doc.LoadXml(xml);
+            }
+            catch (XmlException)
+            {
+                return false;
+            }
             XmlNodeList rows = doc.SelectNodes("/AccountInfo/row");
 
             if (rows == null)
@@ -131,8 +138,8 @@ namespace SysaLin
         {
             "Neidentifikovaný problém",
             "Povedlo se",
-			"",
-			"",
+			"Neidentifikovaný problém",
+			"Neidentifikovaný problém",
 			"Nesprávná kombinace jména a hesla",
 			"Heslo nesmí být prázdné",
 			"Heslo nesmí být delší než 100 znaků",

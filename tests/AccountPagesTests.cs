@@ -162,7 +162,14 @@ namespace SysaLin.Tests
             var response = await new Site().Post("PageEror.aspx", new System.Collections.Generic.Dictionary<string, string> { ["err"] = "Jméno je obsazené", ["errType"] = errType });
             string page = await response.Content.ReadAsStringAsync();
             Assert.Contains(title, page);
-            Assert.Contains("<p>Jméno je obsazené</p>", page);
+            Assert.Contains("<p>Jm&#233;no je obsazen&#233;</p>", page);
+        }
+
+        [Fact]
+        public async Task ErrorPageShowsThePostedErrorAsText()
+        {
+            var response = await new Site().Post("PageEror.aspx", new System.Collections.Generic.Dictionary<string, string> { ["err"] = "Heslo: 3 < 6 znaku" });
+            Assert.Contains("<p>Heslo: 3 &lt; 6 znaku</p>", await response.Content.ReadAsStringAsync());
         }
 
         [Fact]

@@ -49,7 +49,14 @@ namespace SysaLin.Classes
             catch { }
 
             XmlDocument xmlDokument = new XmlDocument();
-            xmlDokument.LoadXml(result);
+            try
+            {
+                xmlDokument.LoadXml(result);
+            }
+            catch (XmlException)
+            {
+                return false;
+            }
             XmlNodeList nodes = xmlDokument.SelectNodes("/AccountInfo/row");
 
             if (nodes == null)
@@ -230,6 +237,8 @@ namespace SysaLin.Classes
             }
             catch (Exception)
             {
+                bldr.Clear();
+                bldr.Append("<div>Vyhledavani se nezdarilo</div>");
             }
             return bldr.ToString();
         }
