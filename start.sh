@@ -7,7 +7,7 @@ cd "$(dirname "$0")"
 top=$PWD
 dotnet build src/SysaLin.csproj -nologo -v q
 # The site runs in run/: the code's C:\ paths (C:/… under Mono) are relative paths, so its logs
-# go to run/C:/…; srv.aspx writes its log without a try, so that folder must exist.
+# go to run/C:/…; srv.aspx writes its log to the last folder.
 mkdir -p run/logs run/tmp "run/C:/inetpub/wwwroot/player.musicservice.example/logs"
 sqlite3 run/membership.sqlite < src/App_Data/membership.sql
 export MONO_IOMAP=all

@@ -60,12 +60,12 @@ namespace SysaLin
         {
             string normcis = cislo.Trim();
             normcis = normcis.Replace(" ", "");
-            Regex rg = new Regex(@"\+\d{12}");
+            Regex rg = new Regex(@"^\+\d{12}$");
             Match mt = rg.Match(normcis);
             
             if (!mt.Success)
             {
-                rg=new Regex(@"\d{12}");
+                rg=new Regex(@"^\d{12}$");
                 mt = rg.Match(normcis);
                 if (mt.Success)
                 {
@@ -73,7 +73,7 @@ namespace SysaLin
                 }
                 else
                 {
-                    rg = new Regex(@"\d{9}");
+                    rg = new Regex(@"^\d{9}$");
                     mt = rg.Match(normcis);
                     if (mt.Success)
                     {

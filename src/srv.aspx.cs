@@ -29,7 +29,13 @@ namespace SysaLin
                     app = "";
                 if (string.IsNullOrEmpty(imei))
                     imei = "";
-                System.IO.File.AppendAllText(@"C:\inetpub\wwwroot\player.musicservice.example\logs\osatka.txt", string.Format("A1: {0}|{1}|{2}|{3}\n", DateTime.Now, msisdn, app,imei));
+                try
+                {
+                    System.IO.File.AppendAllText(@"C:\inetpub\wwwroot\player.musicservice.example\logs\osatka.txt", string.Format("A1: {0}|{1}|{2}|{3}\n", DateTime.Now, msisdn, app,imei));
+                }
+                catch
+                {
+                }
                 Response.Write("3");
                 Response.StatusCode = 400;
                 return;
@@ -42,7 +48,13 @@ namespace SysaLin
                     app = "";
                 if (string.IsNullOrEmpty(imei))
                     imei = "";
-                System.IO.File.AppendAllText(@"C:\inetpub\wwwroot\player.musicservice.example\logs\osatka.txt", string.Format("A2: {0}|{1}|{2}|{3}\n", DateTime.Now, msisdn, app, imei));
+                try
+                {
+                    System.IO.File.AppendAllText(@"C:\inetpub\wwwroot\player.musicservice.example\logs\osatka.txt", string.Format("A2: {0}|{1}|{2}|{3}\n", DateTime.Now, msisdn, app, imei));
+                }
+                catch
+                {
+                }
                 Response.Write("3");
                 Response.StatusCode = 400;
                 return;
@@ -53,7 +65,13 @@ namespace SysaLin
             {
                 msisdn = "";
             }
-            System.IO.File.AppendAllText(@"C:\inetpub\wwwroot\player.musicservice.example\logs\osatka.txt", string.Format("{0}|{1}|{2}|{3}\n", DateTime.Now, msisdn, app, imei));
+            try
+            {
+                System.IO.File.AppendAllText(@"C:\inetpub\wwwroot\player.musicservice.example\logs\osatka.txt", string.Format("{0}|{1}|{2}|{3}\n", DateTime.Now, msisdn, app, imei));
+            }
+            catch
+            {
+            }
             using (System.Data.SqlClient.SqlConnection con = new System.Data.SqlClient.SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings[_CONNAME].ConnectionString))
             {
                 con.Open();
@@ -90,7 +108,7 @@ namespace SysaLin
                     }
                     else
                     {
-                        if (dr["imei"].ToString() == imei.ToLower())
+                        if (dr["imei"].ToString().ToLower() == imei.ToLower())
                         {
                             Response.Write("1");
                             Response.StatusCode = 200;
@@ -122,11 +140,11 @@ namespace SysaLin
         {
             string t = cislo.Trim();
             t = t.Replace(" ", ""); ;
-            Regex r = new Regex(@"\+\d{12}");
+            Regex r = new Regex(@"^\+\d{12}$");
             Match m = r.Match(t);
             if (!m.Success)
             {
-                r = new Regex(@"\d{12}");
+                r = new Regex(@"^\d{12}$");
                 m = r.Match(t);
                 if (m.Success)
                 {
@@ -134,7 +152,7 @@ namespace SysaLin
                 }
                 else
                 {
-                    r = new Regex(@"\d{9}");
+                    r = new Regex(@"^\d{9}$");
                     m = r.Match(t);
                     if (m.Success)
                     {

@@ -40,6 +40,7 @@ namespace SysaLin.Tests
         public async Task MsisdnOfAnotherFormIsRefused()
         {
             Assert.Equal(HttpStatusCode.BadRequest, (await Call("osatka.aspx?MSISDN=12345&app=Player")).Status);
+            Assert.Equal(HttpStatusCode.BadRequest, (await Call("osatka.aspx?MSISDN=7771000030&app=Player")).Status);
             Assert.Equal(HttpStatusCode.BadRequest, (await Call("osatka.aspx?MSISDN=777100003")).Status);
         }
 
@@ -71,6 +72,14 @@ namespace SysaLin.Tests
 
             await Call("osatka.aspx?MSISDN=777100004&app=limit&test=1");
             Assert.Equal("1", await Check("m=777100004&a=limit&i=350000000000005"));
+        }
+
+        [Fact]
+        public async Task ImeiWithCapitalsStaysBound()
+        {
+            await Call("osatka.aspx?MSISDN=777100005&app=case&test=1");
+            for (int i = 0; i < 5; i++)
+                Assert.Equal("1", await Check("m=777100005&a=case&i=A1000000000000B"));
         }
 
         [Fact]
