@@ -35,16 +35,21 @@ namespace SysaLin
                 AlternateView avHtml = AlternateView.CreateAlternateViewFromString(hText, Encoding.UTF8, System.Net.Mime.MediaTypeNames.Text.Html);
                 m.AlternateViews.Add(avHtml);
             }
-            m.To.Clear();
-            m.To.Add(mailTo);
             try
             {
+                m.To.Clear();
+                m.To.Add(mailTo);
                 sc.Send(m);
                 Literal1.Text = "1 - send";
             }
             catch (Exception)
             {
                 Literal1.Text = "0 - mail not send";
+            }
+            finally
+            {
+                m.Dispose();
+                sc.Dispose();
             }
         }
     }

@@ -41,9 +41,8 @@ namespace SysaLin
                     // the file is reached.
                     while ((line = sr.ReadLine()) != null)
                     {
-                        // ReadLine strips line breaks, so the lines are joined with no separator
-                        // between them.
-                        plainText += line;
+                        // ReadLine strips line breaks, so each line's break is put back.
+                        plainText += line + Environment.NewLine;
                     }
                 }
             }

@@ -49,6 +49,9 @@ namespace SysaLin.Tests
                 ["plainText"] = "Nova alba",
             });
             Assert.Equal("0 - mail not send", await response.Content.ReadAsStringAsync());
+
+            response = await new Site().Post("MJMailing.aspx", new Dictionary<string, string> { ["subject"] = "Novinky", ["mailTo"] = "", ["plainText"] = "Nova alba" });
+            Assert.Equal("0 - mail not send", await response.Content.ReadAsStringAsync());
         }
 
         [Fact]
