@@ -23,9 +23,9 @@ namespace SysaLin.Classes
 
             if (CheckUserNameAndPassword(name, heslo))
             {
-                GetUserInfo(name, out channel, out userClassID, out accountType, out hasFreePeriod, out revertAccountAfter);
+                GetUserInfo(name, out userClassID, out channel, out accountType, out hasFreePeriod, out revertAccountAfter);
                 System.Web.HttpContext.Current.Session["UserName"] = name;
-                System.Web.HttpContext.Current.Session["UserClassID"] = channel;
+                System.Web.HttpContext.Current.Session["UserClassID"] = userClassID;
                 System.Web.HttpContext.Current.Session["LastValidity"] = System.DateTime.Now.Ticks;
                 isLogOn = true;
             }
