@@ -27,8 +27,8 @@ namespace SysaLin
 
         public bool unsetAdvertisement(string jmeno)
         {
-            VelnetraRegistrationWEB searcher = new VelnetraRegistrationWEB();
-            int res = searcher.SetCanAdvertise(jmeno, false);
+            VelnetraRegistrationWEB ws = new VelnetraRegistrationWEB();
+            int res = ws.SetCanAdvertise(jmeno, false);
             return res == 1;
         }
     }

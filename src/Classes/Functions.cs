@@ -39,8 +39,8 @@ namespace SysaLin.Classes
             accountType = 0;
             revertAccountAfter = DateTime.MinValue;
 
-            VelnetraRegistrationWEB searcher = new VelnetraRegistrationWEB();
-            string result = searcher.GetAccountInfo(UserName);
+            VelnetraRegistrationWEB wsRequest = new VelnetraRegistrationWEB();
+            string result = wsRequest.GetAccountInfo(UserName);
 
             try
             {
@@ -135,14 +135,14 @@ namespace SysaLin.Classes
                         page = maxPage;
                     XmlNodeList nodes = xmlDokument.SelectNodes("//SearchResult/row");
 
-                    int score = page + 1;
+                    int rowNumber = page + 1;
                     bldr.Append("<table style=\"width:100%;\" border=\"0\" ><tr><th width=\"50\"></th><th style=\"width:180px;\">Skladba</th><th  style=\"width:140px;\">Umělec</th><th  style=\"width:60px;\">Čas</th><th  style=\"width:180px;\">Album</th></tr>");
                     foreach (XmlNode n in nodes)
                     {
                         string numberTitle = n.Attributes["VersionTitle"].Value;
                         if (numberTitle != "")
                             numberTitle = " (" + numberTitle + ") ";
-                        string tr = score % 2 == 0 ? "searchItemOdd" : "searchItem";
+                        string tr = rowNumber % 2 == 0 ? "searchItemOdd" : "searchItem";
                         if (loggedIn)
                         {
                             bldr.Append(
@@ -151,7 +151,7 @@ namespace SysaLin.Classes
                                     "   <td class=\"text-blue bold\"><a href=\"{9}\">{6}</a></td>" +
                                     "   <td class=\"length\">{3}</td>" +
                                     "   <td class=\"bold\"><a href=\"{8}\">{4}</a></td></tr>",
-                                    score.ToString(),
+                                    rowNumber.ToString(),
                                     n.Attributes["Title"].Value,
                                     numberTitle,
                                     n.Attributes["Length"].Value,
@@ -171,7 +171,7 @@ namespace SysaLin.Classes
                                 "   <td class=\"text-blue bold\"><a href=\"./LandingPage.aspx?link={9}\">{6}</a></td>" +
                                 "   <td class=\"length\">{3}</td>" +
                                 "   <td class=\"bold\"><a href=\"./LandingPage.aspx?link={8}\">{4}</a></td></tr>",
-                                score.ToString(),
+                                rowNumber.ToString(),
                                 n.Attributes["Title"].Value,
                                 numberTitle,
                                 n.Attributes["Length"].Value,
@@ -183,7 +183,7 @@ namespace SysaLin.Classes
                                 HttpUtility.UrlEncode("velnetra:participant:" + n.Attributes["ParticipantClassID"].Value)
                                 ));
                         }
-                        score++;
+                        rowNumber++;
                     }
 
                     string paggingstr = "";
