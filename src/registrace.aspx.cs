@@ -102,7 +102,7 @@ namespace SysaLin
 
         public void SubmitRegistrace_Click(object sender, EventArgs e)
         {
-            Boolean bSucess = false;
+            Boolean bInvalid = false;
             string jm = "";
             string pohlavi = "";
             string heslo1 = "";
@@ -119,7 +119,7 @@ namespace SysaLin
             }
             else
             {
-                bSucess = true;
+                bInvalid = true;
             }
 
             if (heslo != null)
@@ -128,7 +128,7 @@ namespace SysaLin
             }
             else
             {
-                bSucess = true;
+                bInvalid = true;
             }
 
             if (hesloznova != null)
@@ -137,12 +137,12 @@ namespace SysaLin
             }
             else
             {
-                bSucess = true;
+                bInvalid = true;
             }
 
             if (heslo2 != heslo1)
             {
-                bSucess = true;
+                bInvalid = true;
             }
 
             if (validate != null)
@@ -151,7 +151,7 @@ namespace SysaLin
             }
             else
             {
-                bSucess = true;
+                bInvalid = true;
             }
 
             if (sex != null)
@@ -169,7 +169,7 @@ namespace SysaLin
             }
             else
             {
-                bSucess = true;
+                bInvalid = true;
             }
 
             if (psc != null)
@@ -191,7 +191,7 @@ namespace SysaLin
             }
 
 
-            if (!bSucess)
+            if (!bInvalid)
             {
                 ReturnError(err, jm, heslo1, pohlavi, email, token, psc1, objednat1);
             }
