@@ -152,7 +152,7 @@ namespace SysaLin
                  4. vratim vysledek do post
 
                  */
-                contentAction.InnerHtml = GetStaticPage(action); ;
+                contentAction.InnerHtml = GetStaticPage(action);
                 return;
             }
             

@@ -72,7 +72,7 @@ namespace SysaLin
 
         protected void ImageButton1_Click(object sender, ImageClickEventArgs e)
         {
-            string query = ""; ;
+            string query = "";
             if (!string.IsNullOrEmpty(SearchQuery.Text))
             {
                 query = SearchQuery.Text;

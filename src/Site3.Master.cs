@@ -58,7 +58,6 @@ namespace SysaLin
         protected void Page_Load(object sender, EventArgs e)
         {
             copyrightYear.Text = DateTime.Now.Year.ToString();
-            string login = this.Request.Form["SubmitLogin"];
         }
     }
 }

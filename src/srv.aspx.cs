@@ -139,7 +139,7 @@ namespace SysaLin
         public string NormalizeMSISDN(string cislo)
         {
             string t = cislo.Trim();
-            t = t.Replace(" ", ""); ;
+            t = t.Replace(" ", "");
             Regex r = new Regex(@"^\+\d{12}$");
             Match m = r.Match(t);
             if (!m.Success)
