@@ -28,10 +28,10 @@ namespace SysaLin
             try
             {
                 cz.velnetraWEB.ws.VelnetraRegistrationWEB registrationws = new cz.velnetraWEB.ws.VelnetraRegistrationWEB();
-                string cntrs = registrationws.GetPlaylistContents("xZanzHnYmmxCWo8Pjim1uk", "", "");
-                XmlDocument optionsXmlstr = new XmlDocument();
-                optionsXmlstr.LoadXml(cntrs);
-                XmlNodeList objNodeLst = optionsXmlstr.SelectNodes("//Playlist/row");
+                string playlistXml = registrationws.GetPlaylistContents("xZanzHnYmmxCWo8Pjim1uk", "", "");
+                XmlDocument playlistDocument = new XmlDocument();
+                playlistDocument.LoadXml(playlistXml);
+                XmlNodeList objNodeLst = playlistDocument.SelectNodes("//Playlist/row");
                 Dictionary<string, string> productClassDict = new Dictionary<string, string>();
                 Random random = new Random();
 
